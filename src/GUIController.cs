@@ -328,8 +328,8 @@ public class GUIController : SingletonBehaviour<GUIController> {
                 summaryTime.text = ((int)SingletonBehaviour<Timer>.instance.guiTime / 60).ToString("00") + ":" + ((int)SingletonBehaviour<Timer>.instance.guiTime % 60).ToString("00");
                 summaryTargetTime.text = ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel] / 60).ToString("00") + ":" + ((int)SingletonBehaviour<GameManager>.instance.targetTimes[SingletonBehaviour<GameManager>.instance.currentLevel] % 60).ToString("00");
                 // draw stars
-                for (int i = SingletonBehaviour<Timer>.instance.score; i < summaryStars.Length; i++) {
-                    summaryStars[i].enabled = false;
+                for (int i = 0; i < summaryStars.Length; i++) {
+                    summaryStars[i].enabled = i < SingletonBehaviour<Timer>.instance.score;
                 }
             }
             else {
@@ -395,6 +395,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
     }
 
     public void CloseMoreGames() {
+        panelMoreGames.SetActive(false);
     }
 
     // replay
@@ -555,6 +556,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
     }
 
     public void OpenLeaderboards() {
+        Social.ShowLeaderboardUI();
     }
 
     public void SelectMultiplayerGame() {

@@ -48,6 +48,14 @@ public class ShopController : SingletonBehaviour<ShopController> {
 		ConsumeProduct(productId);
 	}
 
+	public void Buy(PluginsConfiguration.ShopItems item)
+	{
+		IAP.purchaseConsumableProduct(PluginsConfiguration.shopProductsAndroid[item], (paid, error) => {
+			if (paid)
+				ConsumeProduct(item);
+		});
+	}
+
 	public void ConsumeProduct(string productId)
 	{
 		ConsumeProduct( (from item in PluginsConfiguration.shopProductsAndroid

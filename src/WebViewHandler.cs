@@ -9,6 +9,7 @@ public class WebViewHandler : Singleton<WebViewHandler>
 			Debug.Log("WebViewHandler:: Cannot open WebView in Editor.");
 			return;
 		}
+		Application.OpenURL(url);
 	}
 
 }

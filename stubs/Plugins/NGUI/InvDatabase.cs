@@ -1,0 +1,26 @@
+// Stand-in for NGUI's inventory example: a database of item templates; the enabled ones are listed.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class InvDatabase : MonoBehaviour {
+	public static List<InvDatabase> list = new List<InvDatabase>();
+
+	public List<InvBaseItem> items = new List<InvBaseItem>();
+
+	void OnEnable() {
+		list.Add(this);
+	}
+
+	void OnDisable() {
+		list.Remove(this);
+	}
+
+	public static InvBaseItem FindByID(int id) {
+		foreach (InvDatabase db in list) {
+			foreach (InvBaseItem item in db.items) {
+				if (item.id == id) return item;
+			}
+		}
+		return null;
+	}
+}

@@ -1,0 +1,6 @@
+// Stand-in for NGUI's texture widget: the texture it shows.
+using UnityEngine;
+
+public class UITexture : MonoBehaviour {
+	public Texture mainTexture;
+}
