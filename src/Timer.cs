@@ -45,6 +45,7 @@ public class Timer : SingletonBehaviour<Timer> {
 
     public void Reset() {
         guiTime = 0;
+        score = 3;
         star1.enabled = true;
         star2.enabled = true;
         star3.enabled = true;
