@@ -201,7 +201,7 @@ public class Jobs : Game
 		Env("ADS_NO_FILL", "chartboost");
 		Start();
 		string menu = Output.Substring(Output.IndexOf("Downloading json Done"));
-		Assert.Contains("GarvevikAds error showing chartboost. ShowNextAd: admob", menu);
+		Assert.Contains("error showing chartboost. ShowNextAd: admob", menu);
 		Assert.Contains("[ads] admob: interstitial shown", menu);
 		Assert.Contains("[ads] admob: banner shown", menu);
 	}
@@ -281,7 +281,7 @@ public class Jobs : Game
 		Run("background", "foreground", "wait 0.1");
 		string back = Output.Substring(from);
 		Assert.Contains("[ads] playhaven: app open reported", back);
-		Assert.Contains("GarvevikAds ShowAd: playhaven", back);
+		Assert.Contains("Ads ShowAd: playhaven", back);
 		Assert.Contains("[ads] playhaven: more_games shown", back);
 	}
 

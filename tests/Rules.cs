@@ -53,9 +53,9 @@ public class Rules : Game
 		Env("ADS_NO_FILL", noFill);
 		Start();
 		Assert.Equal(shown != null, AdsController.instance.ShowVideo());
-		string[] tried = Output.Split('\n').Where(l => l.StartsWith("GarvevikAds ShowVideo: ")).ToArray();
+		string[] tried = Output.Split('\n').Where(l => l.Contains("Ads ShowVideo: ")).Select(l => l.Substring(l.IndexOf("ShowVideo: ") + 11).Trim()).ToArray();
 		Assert.Equal(tried.Distinct(), tried);
-		Assert.Equal(shown ?? "heyzap", tried.Last().Substring(23).Trim());
+		Assert.Equal(shown ?? "heyzap", tried.Last());
 	}
 
 	[Fact]
