@@ -14,7 +14,7 @@ public static class Scenes
 		Engine.RegisterLayer(Otoczenie, "otoczenie");
 		boats = new[] { Boat("Boat1"), Boat("Boat2") };
 		loadingSplash = Engine.CreatePrefab("LoadingSplash");
-		loadingSplash.AddComponent<GUITexture>().texture = Blank();
+		loadingSplash.AddComponent<GUITexture>();
 		models = new GameObject[6];
 		for (int i = 0; i < models.Length; i++) {
 			models[i] = Engine.CreatePrefab(ItemNames[i] + " model");
@@ -63,9 +63,7 @@ public static class Scenes
 
 	static UISprite Sprite(string name, Transform parent)
 	{
-		UISprite sprite = Obj(name, parent).AddComponent<UISprite>();
-		sprite.spriteName = name;
-		return sprite;
+		return Obj(name, parent).AddComponent<UISprite>();
 	}
 
 	static GameObject Panel(string name, Transform parent, string title)

@@ -1,4 +1,4 @@
-// The web servers' stand-in as a console program: Server PORT [WWW_DIR], runs until killed.
+// The web servers' stand-in as a console program: Server PORT, runs until killed.
 using System;
 using System.IO;
 using System.Threading;
@@ -7,7 +7,7 @@ namespace Server {
 	public static class Program {
 		public static void Main(string[] args) {
 			int port = int.Parse(args[0]);
-			string www = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "www");
+			string www = Path.Combine(AppContext.BaseDirectory, "www");
 			new StubServer(port, www).Start();
 			Console.WriteLine("[server] listening on 127.0.0.1:" + port + ", serving " + www);
 			Thread.Sleep(Timeout.Infinite);

@@ -54,19 +54,17 @@ namespace Server {
 				string path = Path.Combine(wwwDir, name);
 				byte[] body = new byte[0];
 				string status = "404 Not Found";
-				string type = "text/plain";
 				bool get = request[0] == "GET";
 				if (get && name == "send-mail-review.php") {
 					PrintMail(uri.Query.TrimStart('?'));
 					status = "200 OK";
 				}
-				else if (get && name != "" && File.Exists(path)) {
+				else if (get && File.Exists(path)) {
 					body = File.ReadAllBytes(path);
 					status = "200 OK";
-					type = name.EndsWith(".json") ? "application/json" : name.EndsWith(".png") ? "image/png" : "application/octet-stream";
 				}
 				Console.WriteLine("[server] " + request[0] + " " + request[1] + " " + status);
-				string head = "HTTP/1.1 " + status + "\r\nContent-Type: " + type + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+				string head = "HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
 				stream.Write(Encoding.ASCII.GetBytes(head));
 				stream.Write(body);
 			}

@@ -6,9 +6,8 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float fieldOfView = 60;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
 
-		public static Camera[] allCameras => Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
+		public static Camera[] allCameras => Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray();
 		public static Camera main => allCameras.FirstOrDefault(c => c.gameObject.tag == "MainCamera");
 
 		public int pixelWidth => Screen.width;

@@ -12,49 +12,19 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-
-		public Component GetComponent(Type type)
-		{
-			return go.GetComponent(type);
-		}
 
 		public T GetComponent<T>()
 		{
 			return go.GetComponent<T>();
 		}
 
-		public Component[] GetComponents(Type type)
+		public T[] GetComponentsInChildren<T>()
 		{
-			return go.GetComponents(type);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return go.GetComponents<T>();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return go.GetComponentInChildren<T>();
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			return go.GetComponentsInChildren(type, includeInactive);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return go.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			go.SendMessage(methodName, value, options);
+			return go.GetComponentsInChildren<T>();
 		}
 	}
 
@@ -72,8 +42,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return isOn; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -88,11 +56,6 @@ namespace UnityEngine
 			return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName, 0).Invoke(this, null));
 		}
 
-		public void StopAllCoroutines()
-		{
-			Engine.StopRoutines(this);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Engine.invokes.Add(new KeyValuePair<double, Action>(Engine.time + time, () => Engine.Call(this, methodName, null)));
@@ -104,11 +67,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float seconds;
 
@@ -118,10 +77,10 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal object wait;
 		internal double until;
 		internal int frame;

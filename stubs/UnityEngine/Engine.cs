@@ -21,8 +21,6 @@ namespace UnityEngine
 		internal static int deferred, pendingLevel = -1;
 		internal static double time;
 
-		public static int FrameCount { get { return Time.frameCount; } }
-
 		public static IEnumerable<GameObject> SceneRoots
 		{
 			get { return objects.Where(g => g.transform.parent == null && !g.prefab).ToArray(); }
@@ -66,9 +64,7 @@ namespace UnityEngine
 			foreach (Action a in actions) {
 				Try(a);
 			}
-			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.realtimeSinceStartup += seconds;
 			Time.frameCount++;
 			time += Time.deltaTime;
 			Physics.DetectContacts();
@@ -210,7 +206,7 @@ namespace UnityEngine
 			next.Clear();
 			pendingLevel = -1;
 			time = 0;
-			Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0f;
+			Time.deltaTime = 0f;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
 			Input.list.Clear();
@@ -355,8 +351,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner };
-			c.stack.Push(routine);
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			routines.Add(c);
 			Step(c);
 			return c;
@@ -380,28 +375,15 @@ namespace UnityEngine
 				return time >= c.until - 1e-5;
 			}
 			WWW www = c.wait as WWW;
-			if (www != null) {
-				return www.isDone;
-			}
-			Coroutine inner = c.wait as Coroutine;
-			return inner == null || inner.done;
+			return www == null || www.isDone;
 		}
 
 		static void Step(Coroutine c)
 		{
 			c.frame = Time.frameCount;
 			try {
-				while (c.stack.Count > 0) {
-					IEnumerator e = c.stack.Peek();
-					if (!e.MoveNext()) {
-						c.stack.Pop();
-						continue;
-					}
-					if (e.Current is IEnumerator) {
-						c.stack.Push((IEnumerator)e.Current);
-						continue;
-					}
-					c.wait = e.Current;
+				if (c.routine.MoveNext()) {
+					c.wait = c.routine.Current;
 					WaitForSeconds w = c.wait as WaitForSeconds;
 					if (w != null) {
 						c.until = time + w.seconds;

@@ -5,12 +5,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions
-	{
-		RequireReceiver,
-		DontRequireReceiver
-	}
-
 	public partial class GameObject : Object
 	{
 		internal List<Component> comps = new List<Component>();
@@ -19,10 +13,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -36,9 +26,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (tr.parent == null || tr.parent.gameObject.activeInHierarchy); } }
-		internal bool inScene { get { return !tr.root.gameObject.prefab; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
+		internal bool inScene { get { return !tr.root.gameObject.prefab; } }
 
 		public void SetActive(bool value)
 		{
@@ -78,60 +67,26 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			return comps.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
-		}
-
 		public T[] GetComponents<T>()
 		{
-			return GetComponents(typeof(T)).Cast<T>().ToArray();
+			return comps.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		public T[] GetComponentsInChildren<T>()
 		{
-			var found = new List<Component>();
-			Collect(this, type, includeInactive, found);
-			return found.ToArray();
-		}
-
-		static void Collect(GameObject go, Type type, bool includeInactive, List<Component> found)
-		{
-			if (includeInactive || go.activeInHierarchy) {
-				found.AddRange(go.GetComponents(type));
-				foreach (Transform child in go.tr) {
-					Collect(child.gameObject, type, includeInactive, found);
-				}
+			if (!activeInHierarchy) {
+				return new T[0];
 			}
+			return GetComponents<T>().Concat(tr.Cast<Transform>().SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-		}
-
-		public Component GetComponentInChildren(Type type)
-		{
-			return GetComponentsInChildren(type).FirstOrDefault();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			return (T)(object)GetComponentInChildren(typeof(T));
-		}
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in comps.ToArray()) {
 				if (c is MonoBehaviour && !c.destroyed) {
 					Engine.Call(c, methodName, value);
 				}
 			}
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
 		}
 
 		public static GameObject Find(string name)
@@ -147,11 +102,6 @@ namespace UnityEngine
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return FindGameObjectsWithTag(tag).FirstOrDefault();
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
 		}
 	}
 }

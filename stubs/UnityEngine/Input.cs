@@ -38,17 +38,7 @@ namespace UnityEngine
 		public static int touchCount { get { return list.Count; } }
 		public static Touch[] touches { get { return list.ToArray(); } }
 
-		public static Touch GetTouch(int index)
-		{
-			return list[index];
-		}
-
 		public static bool GetKeyDown(KeyCode key)
-		{
-			return keys.Contains(key);
-		}
-
-		public static bool GetKey(KeyCode key)
 		{
 			return keys.Contains(key);
 		}

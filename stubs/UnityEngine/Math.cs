@@ -64,7 +64,6 @@ namespace UnityEngine {
 		}
 		// Unity's order: z first, then x, then y.
 		public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
 		public Vector3 eulerAngles {
 			get {
@@ -79,7 +78,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up) {
 			Vector3 f = forward.normalized;
 			if (f == Vector3.zero)
@@ -108,25 +106,6 @@ namespace UnityEngine {
 		}
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-		public static float Angle(Quaternion a, Quaternion b) { float d = Math.Abs(Dot(a, b)); return d > 0.999999f ? 0 : (float)Math.Acos(d) * 2 * Mathf.Rad2Deg; }
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			float k = Dot(a, b) < 0 ? -t : t;
-			Quaternion q = new Quaternion(a.x * (1 - t) + b.x * k, a.y * (1 - t) + b.y * k, a.z * (1 - t) + b.z * k, a.w * (1 - t) + b.w * k);
-			float n = (float)Math.Sqrt(Dot(q, q));
-			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
-		}
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) {
-			t = Mathf.Clamp01(t);
-			float d = Dot(a, b), sign = d < 0 ? -1 : 1, angle = (float)Math.Acos(Math.Min(Math.Abs(d), 1f)), s = (float)Math.Sin(angle);
-			if (s < 1e-4f)
-				return Lerp(a, b, t);
-			float ka = (float)Math.Sin((1 - t) * angle) / s, kb = sign * (float)Math.Sin(t * angle) / s;
-			return new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb);
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
@@ -227,7 +206,6 @@ namespace UnityEngine {
 			this[1, 0] * v.x + this[1, 1] * v.y + this[1, 2] * v.z,
 			this[2, 0] * v.x + this[2, 1] * v.y + this[2, 2] * v.z);
 		public Vector3 MultiplyPoint3x4(Vector3 p) => MultiplyVector(p) + new Vector3(this[0, 3], this[1, 3], this[2, 3]);
-		public Vector3 MultiplyPoint(Vector3 p) => MultiplyPoint3x4(p) / (this[3, 0] * p.x + this[3, 1] * p.y + this[3, 2] * p.z + this[3, 3]);
 	}
 
 	public struct Bounds {
@@ -238,11 +216,11 @@ namespace UnityEngine {
 		public Vector3 max => center + extents;
 		public bool Intersects(Bounds b) => min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
 
-		// World bounds of a box (center, size in local space) through a transform matrix.
-		internal static Bounds OfBox(Matrix4x4 m, Vector3 c, Vector3 s) {
+		// World bounds of the unit box around the origin through a transform matrix.
+		internal static Bounds OfBox(Matrix4x4 m) {
 			Vector3 lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), hi = -lo;
 			for (int i = 0; i < 8; i++) {
-				Vector3 p = m.MultiplyPoint3x4(c + new Vector3((i & 1) == 0 ? -s.x : s.x, (i & 2) == 0 ? -s.y : s.y, (i & 4) == 0 ? -s.z : s.z) / 2);
+				Vector3 p = m.MultiplyPoint3x4(new Vector3((i & 1) - 0.5f, (i >> 1 & 1) - 0.5f, (i >> 2 & 1) - 0.5f));
 				lo = new Vector3(Math.Min(lo.x, p.x), Math.Min(lo.y, p.y), Math.Min(lo.z, p.z));
 				hi = new Vector3(Math.Max(hi.x, p.x), Math.Max(hi.y, p.y), Math.Max(hi.z, p.z));
 			}
@@ -258,7 +236,6 @@ namespace UnityEngine {
 	public struct Ray {
 		public Vector3 origin, direction;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-		public Vector3 GetPoint(float distance) => origin + direction * distance;
 	}
 
 	public static class Random {

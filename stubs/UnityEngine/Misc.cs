@@ -6,7 +6,6 @@ namespace UnityEngine {
 	public static class Debug {
 		public static void Log(object message) => Console.WriteLine(message);
 		public static void LogWarning(object message) => Console.WriteLine(message);
-		public static void LogError(object message) => Console.WriteLine(message);
 	}
 
 	public static class Resources {
@@ -33,8 +32,6 @@ namespace UnityEngine {
 			foreach (var b in boards)
 				Console.WriteLine("[leaderboard] " + b.Key + ": " + b.Value);
 		}
-
-		public static long BestScore(string board) => boards.TryGetValue(board, out long best) ? best : 0;
 	}
 
 	// Plays no sound: keeps whether it is playing.
@@ -42,7 +39,6 @@ namespace UnityEngine {
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Pause() { isPlaying = false; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

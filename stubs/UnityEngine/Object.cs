@@ -1,6 +1,5 @@
 // Plain stand-in for the Unity engine's base Object (equality with null once destroyed, Instantiate, Destroy, Find), written for this project.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -35,11 +34,6 @@ namespace UnityEngine
 			return (o == null || o is Object) && this == (Object)o;
 		}
 
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-
 		public override string ToString()
 		{
 			return name + " (" + GetType().FullName + ")";
@@ -47,21 +41,16 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return Clone(original, false, Vector3.zero, Quaternion.identity);
+			return Clone((GameObject)original, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			return Clone(original, true, position, rotation);
+			return Clone((GameObject)original, true, position, rotation);
 		}
 
-		static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
+		static GameObject Clone(GameObject go, bool place, Vector3 position, Quaternion rotation)
 		{
-			Component comp = original as Component;
-			GameObject go = comp != null ? comp.gameObject : original as GameObject;
-			if (go == null) {
-				return (Object)original.MemberwiseClone();
-			}
 			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			Engine.deferred++;
 			GameObject copy = CopyTree(go, null, map);
@@ -77,7 +66,7 @@ namespace UnityEngine
 			}
 			Engine.deferred--;
 			Engine.RefreshTree(copy);
-			return comp != null ? map[comp] : copy;
+			return copy;
 		}
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
@@ -108,7 +97,7 @@ namespace UnityEngine
 			for (Type t = src.GetType(); t != typeof(Component); t = t.BaseType) {
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (engine || (f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly) {
+					if (engine || f.IsPublic) {
 						f.SetValue(dst, Remap(f.GetValue(src), map));
 					}
 				}
@@ -125,13 +114,6 @@ namespace UnityEngine
 				Array n = (Array)a.Clone();
 				for (int i = 0; i < n.Length; i++) {
 					n.SetValue(Remap(a.GetValue(i), map), i);
-				}
-				return n;
-			}
-			if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>)) {
-				IList n = (IList)Activator.CreateInstance(v.GetType());
-				foreach (object e in l) {
-					n.Add(Remap(e, map));
 				}
 				return n;
 			}
@@ -152,27 +134,17 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			Component c = obj as Component;
-			GameObject go = c != null ? c.gameObject : (GameObject)obj;
-			go.transform.root.gameObject.kept = true;
+			((GameObject)obj).transform.root.gameObject.kept = true;
 		}
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			if (type == typeof(GameObject)) {
-				return Engine.objects.Where(g => g.inScene && g.activeInHierarchy).ToArray();
-			}
 			return Engine.comps.Where(c => type.IsInstanceOfType(c) && c.gameObject.inScene && c.gameObject.activeInHierarchy).ToArray();
 		}
 
 		public static Object FindObjectOfType(Type type)
 		{
 			return FindObjectsOfType(type).FirstOrDefault();
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			return (T)FindObjectOfType(typeof(T));
 		}
 	}
 }

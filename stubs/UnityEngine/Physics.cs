@@ -5,28 +5,20 @@ using System.Linq;
 
 namespace UnityEngine {
 	public abstract class Collider : Component {
-		public bool enabled = true;
 		public bool isTrigger;
 		public abstract Bounds bounds { get; }
 	}
 
+	// A unit box through its transform.
 	public class BoxCollider : Collider {
-		public Vector3 center = Vector3.zero;
-		public Vector3 size = Vector3.one;
-		public override Bounds bounds => Bounds.OfBox(transform.localToWorldMatrix, center, size);
+		public override Bounds bounds => Bounds.OfBox(transform.localToWorldMatrix);
 	}
 
 	public class Collision {
-		public readonly Collider collider;
-		internal Collision(Collider other) { collider = other; }
-		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform => collider == null ? null : collider.transform;
 	}
 
@@ -34,23 +26,25 @@ namespace UnityEngine {
 		internal static readonly Dictionary<int, string> names = new Dictionary<int, string>();
 		internal static void Register(int layer, string name) { names[layer] = name; }
 		public static int NameToLayer(string name) => names.Where(p => p.Value == name).Select(p => p.Key).DefaultIfEmpty(-1).First();
-		public static string LayerToName(int layer) => names.TryGetValue(layer, out string name) ? name : "";
 	}
 
 	// Colliders are their world bounds (axis-aligned boxes); nothing moves by physics.
 	public static class Physics {
-		public const int DefaultRaycastLayers = ~(1 << 2);
+		const int DefaultRaycastLayers = ~(1 << 2);
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
 		static List<Collider> Colliders(int mask) => Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>()
-			.Where(c => c.enabled && c.gameObject.activeInHierarchy && (mask & (1 << c.gameObject.layer)) != 0).ToList();
+			.Where(c => (mask & (1 << c.gameObject.layer)) != 0).ToList();
 
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) {
+		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) {
 			hit = default;
-			foreach (Collider c in Colliders(layerMask)) {
+			float best = float.PositiveInfinity;
+			foreach (Collider c in Colliders(DefaultRaycastLayers)) {
 				float d = Enter(ray, c.bounds);
-				if (d >= 0 && d <= maxDistance && (hit.collider == null || d < hit.distance))
-					hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
+				if (d >= 0 && d <= maxDistance && d < best) {
+					best = d;
+					hit.collider = c;
+				}
 			}
 			return hit.collider != null;
 		}
@@ -72,26 +66,13 @@ namespace UnityEngine {
 		}
 
 		// Each collider's bounds grown by the radius, met by the segment p1-p2 swept along the direction.
-		public static RaycastHit[] CapsuleCastAll(Vector3 p1, Vector3 p2, float radius, Vector3 direction, float maxDistance, int layerMask = DefaultRaycastLayers) {
-			Vector3 dir = direction.normalized;
-			maxDistance = Math.Max(0, maxDistance);
-			var hits = new List<RaycastHit>();
-			foreach (Collider c in Colliders(layerMask)) {
+		public static RaycastHit[] CapsuleCastAll(Vector3 p1, Vector3 p2, float radius, Vector3 direction, float maxDistance, int layerMask) {
+			Vector3 sweep = direction.normalized * Math.Max(0, maxDistance);
+			return Colliders(layerMask).Where(c => {
 				Bounds b = c.bounds;
 				b.extents += Vector3.one * radius;
-				if (!Meets(p1, p2, dir * maxDistance, b))
-					continue;
-				float lo = 0, hi = maxDistance;
-				for (int i = 0; i < 20; i++) {
-					float mid = (lo + hi) / 2;
-					if (Meets(p1, p2, dir * mid, b))
-						hi = mid;
-					else
-						lo = mid;
-				}
-				hits.Add(new RaycastHit { collider = c, distance = hi });
-			}
-			return hits.ToArray();
+				return Meets(p1, p2, sweep, b);
+			}).Select(c => new RaycastHit { collider = c }).ToArray();
 		}
 
 		// Separating axis test of the parallelogram p1, p2, p2 + s, p1 + s against the box.
@@ -129,8 +110,8 @@ namespace UnityEngine {
 					a.gameObject.SendMessage("OnTriggerEnter", b);
 					b.gameObject.SendMessage("OnTriggerEnter", a);
 				} else {
-					a.gameObject.SendMessage("OnCollisionEnter", new Collision(b));
-					b.gameObject.SendMessage("OnCollisionEnter", new Collision(a));
+					a.gameObject.SendMessage("OnCollisionEnter", new Collision());
+					b.gameObject.SendMessage("OnCollisionEnter", new Collision());
 				}
 			}
 		}

@@ -7,12 +7,11 @@ namespace UnityEngine {
 		public bool enabled = true;
 		public Material[] materials = { new Material(Shader.Find("Diffuse")) };
 		public Material material { get => materials[0]; set => materials[0] = value; }
-		public Bounds bounds => Bounds.OfBox(transform.localToWorldMatrix, Vector3.zero, Vector3.one);
+		public Bounds bounds => Bounds.OfBox(transform.localToWorldMatrix);
 	}
 
 	public class Material : Object {
 		public Shader shader;
-		public Texture mainTexture;
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Material(Shader shader) { this.shader = shader; }
 		public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
@@ -41,6 +40,5 @@ namespace UnityEngine {
 
 	public class GUITexture : Behaviour {
 		public Rect pixelInset;
-		public Texture texture;
 	}
 }

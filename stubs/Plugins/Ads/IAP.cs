@@ -5,14 +5,11 @@ using UnityEngine;
 
 namespace Prime31
 {
-	public class IAPProduct
-	{
-		public string productId;
-	}
+	public class IAPProduct { }
 
 	public class GooglePurchase
 	{
-		public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+		public enum GooglePurchaseState { Purchased }
 
 		public string productId;
 		public GooglePurchaseState purchaseState;
@@ -28,7 +25,7 @@ namespace Prime31
 		{
 			List<IAPProduct> products = new List<IAPProduct>();
 			foreach (string id in androidProductIds)
-				products.Add(new IAPProduct { productId = id });
+				products.Add(new IAPProduct());
 			Engine.NextFrame(() => completion(products));
 		}
 

@@ -1,7 +1,6 @@
 // Stand-in for NGUI's inventory example: an item template of a database.
 using UnityEngine;
 
-[System.Serializable]
 public class InvBaseItem {
 	public enum Slot { None, Head, Body, Hands, Legs, Feet, Weapon, Shield }
 

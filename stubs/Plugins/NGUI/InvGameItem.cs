@@ -2,13 +2,11 @@
 public class InvGameItem {
 	public enum Quality { Scrap, Poor, Plain, Fair, Good, Fine, Superior, Rare, Exquisite, Heroic, Epic, Mythic }
 
-	public int id;
 	public InvBaseItem baseItem;
 	public Quality quality;
 	public int itemLevel = 1;
 
 	public InvGameItem(int id, InvBaseItem baseItem) {
-		this.id = id;
 		this.baseItem = baseItem;
 	}
 

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's event camera: the object the last touch or click selected.
 using UnityEngine;
 
-public class UICamera : MonoBehaviour {
+public static class UICamera {
 	public static GameObject selectedObject;
 }
