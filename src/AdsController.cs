@@ -29,6 +29,10 @@ public class AdsController : MonoBehaviour
     /// chain from revisiting them.
     /// </summary>
     private List<string> triedVideoAds = new List<string>();
+    /// <summary>
+    /// Networks that already failed for the current interstitial placement, so that its chain ends.
+    /// </summary>
+    private List<string> triedAds = new List<string>();
 
     /// <summary>
     /// Banner placements reuse the interstitial names, so they read the same JSON section but take
@@ -111,6 +115,8 @@ public class AdsController : MonoBehaviour
         // Stored so ShowNextAd can continue down this placement's list when a network reports
         // failure.
         currentInterstitial = placement;
+        // Each new placement shown starts with an empty tried set.
+        triedAds.Clear();
         string ad = currentInterstitial.GetAd();
         ShowAd(ad);
     }
@@ -137,9 +143,12 @@ public class AdsController : MonoBehaviour
     /// </summary>
     public void ShowNextAd(string ad)
     {
+        triedAds.Add(ad);
         string nextAd = currentInterstitial.getNextAd(ad);
         print("GarvevikAds error showing " + ad + ". ShowNextAd: " + nextAd);
         print("AdManager: " + ad + " Not available. Getting next ad: " + nextAd);
+        if(triedAds.Contains(nextAd))
+            return;
         ShowAd(nextAd);
     }
 
@@ -245,9 +254,10 @@ public class AdsController : MonoBehaviour
         float elapsedTime = 0.0f;
         while (!www.isDone) {
             elapsedTime += Time.deltaTime;
-            // After 10 seconds without a response, defaults are used and the download is
-            // abandoned.
+            // After 10 seconds without a response, the download is stopped and defaults are
+            // used.
             if (elapsedTime >= 10f) {
+                www.Dispose();
                 SetBackupAds();
                 yield break;
             }
@@ -270,6 +280,7 @@ public class AdsController : MonoBehaviour
             
             downloaded = true;
         }
+        www.Dispose();
     }
 
     private void decodeJson()
@@ -491,9 +502,12 @@ public class AdPlacement
         List<string> showTimes = new List<string>();
         foreach(int item in priority)
         {
-            ads.Add(Ads[Priority.IndexOf(item)]);
+            int index = Priority.IndexOf(item);
+            ads.Add(Ads[index]);
 
-            MonoBehaviour.print("GarvevikAds " + this.name + Priority.IndexOf(item) + " " + Ads[Priority.IndexOf(item)]);
+            MonoBehaviour.print("GarvevikAds " + this.name + index + " " + Ads[index]);
+            // Taken: an equal priority after it finds the next network that has it.
+            Priority[index] = int.MinValue;
 
         }
         this.Ads = ads;

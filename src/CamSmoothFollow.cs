@@ -68,9 +68,9 @@ public class CamSmoothFollow : MonoBehaviour {
 		for (int i = 0; i < hits.Length; i++) {
 			hit = hits[i];
 			tmpRenderer = hit.collider.renderer;
-			// A collider without a renderer is still added, but its shader is left alone.
-			obstructedObjects.Add(tmpRenderer);
+			// A collider without a renderer is left out, so nothing reads its materials.
 			if (tmpRenderer) {
+				obstructedObjects.Add(tmpRenderer);
 				foreach (Material m in tmpRenderer.materials) {
 					m.shader = Shader.Find("Mobile/Particles/Additive");
 				}

@@ -114,7 +114,7 @@ public class ParkingArea : MonoBehaviour {
 			 {
 				SingletonBehaviour<GUIController>.instance.UpdateProgressBar(1, boat.currentSpeed, (SingletonBehaviour<TouchSteering>.instance.gasValue > 0));
 
-				if(!gameEnd && boat.MostlyStopped()){
+				if(!gameEnd && canPark && boat.MostlyStopped()){
 					gameEnd = true;
 					SingletonBehaviour<GameManager>.instance.GameOver(true);
 				}

@@ -8,7 +8,7 @@ using UnityEngine;
 		transform.localScale = spawnerSize;
 	}
 	
-	void OnDrawGizmo ()
+	void OnDrawGizmos ()
 	{
 		transform.localScale = spawnerSize;
 	}

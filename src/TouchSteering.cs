@@ -342,11 +342,11 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 						this.activeTouch = touch.fingerId;
 						this.steering = true;
 						this.startPosition = touch.position;
-						this.startPosition.x = this.startPosition.x / (float)Camera.main.pixelWidth;
+						this.startPosition.x = 1f - this.startPosition.x / (float)Camera.main.pixelWidth;
 						this.startPosition.y = this.startPosition.y / (float)Camera.main.pixelHeight;
 						this.relativePosition = this.startPosition;
 						this.lastRelativePosition = this.relativePosition;
-						this.lastPosition = this.relativePosition - this.wheelCenter;
+						this.lastPosition = this.relativePosition - new Vector2(-this.wheelCenter.x, this.wheelCenter.y);
 						this.direction = (int)this.AngleDir(this.lastPosition, this.relativePosition - this.wheelCenter, Vector3.forward);
 					}
 					if (touch.fingerId == this.activeTouch)
@@ -363,6 +363,14 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 					}
 				}
 			}
+		}
+		if (!this.gasHit)
+		{
+			this.lastGasValue = 0f;
+		}
+		if (!this.brakeHit)
+		{
+			this.lastBrakeValue = 0f;
 		}
 		if (this.wheelSteering)
 		{
@@ -389,7 +397,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 					this.angle -= Vector3.Angle(this.desiredPosition, this.lastPosition);
 				}
 				this.angle = Mathf.Clamp(this.angle, -this.maxAngle, this.maxAngle);
-				if (Mathf.Abs(this.angle) < this.maxAngle)
+				if (Mathf.Abs(this.angle) <= this.maxAngle)
 				{
 					this.steeringWheel.transform.localRotation = Quaternion.Euler(0f, this.angle, 0f);
 					this.steerValue = this.angle / this.maxAngle;
@@ -427,7 +435,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 			this.prevAccelerationX = this.accX;
 			if (!this.steering)
 			{
-				if (Mathf.Abs(this.buttonSteerValue) > 0.1f)
+				if (Mathf.Abs(this.accX) > 0.1f)
 				{
 					this.accX -= this.steeringWheelRotationSpeed * Time.deltaTime * Mathf.Sign(this.accX);
 				}

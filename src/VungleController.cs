@@ -11,6 +11,10 @@ public class VungleController : MonoBehaviour {
 		Vungle.onAdEndedEvent += OnVungleAdWatched;
 		Vungle.init(PluginsConfiguration.vungleAndroidId, PluginsConfiguration.vungleIOSId);
 	}
+	void OnDestroy()
+	{
+		Vungle.onAdEndedEvent -= OnVungleAdWatched;
+	}
 	void Update () 
 	{
 	

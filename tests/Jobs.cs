@@ -84,6 +84,14 @@ public class Jobs : Game
 		Assert.Equal("Mobile/Particles/Additive", pier.shader.name);
 		Run("send TouchSteering TurnCameraAuto", "wait 3");
 		Assert.Equal("Diffuse", pier.shader.name);
+		GameObject rock = new GameObject("Rock");
+		rock.AddComponent<BoxCollider>();
+		rock.layer = Scenes.Otoczenie;
+		rock.transform.position = (cam.position + Boat.transform.position) / 2;
+		Run("wait 0.1");
+		rock.transform.position += Vector3.up * 50;
+		Run("wait 0.1");
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Theory]
@@ -182,6 +190,8 @@ public class Jobs : Game
 		Run("send GameManager ChooseLeftHanded");
 		Assert.True(Camera.main.WorldToScreenPoint(GameObject.Find("TurnLeft").transform.position).x > 640);
 		Assert.Equal(1, PlayerPrefs.GetInt("buttonSteering"));
+		Run("send GameManager ChooseWheelSteering", "touch 1024 366 1", "wait 0.5");
+		Assert.Equal(0, TouchSteering.instance.angle, 1);
 	}
 
 	[Fact]

@@ -22,6 +22,12 @@ public class Rules : Game
 		Assert.Equal(new[] { "admob", "heyzap", "admob", "chartboost" }, new[] { "chartboost", "admob", "heyzap", "unknown" }.Select(menu.getNextAd));
 		Assert.Equal("chartboost", video.GetAd());
 		Assert.Equal("chartboost", video.getNextAd("vungle"));
+		AdPlacement same = new AdPlacement { name = "pause_menu" };
+		same.SetAd("heyzap", 1, 2);
+		same.SetAd("chartboost", 1, 1);
+		same.SetAd("admob", 1, 1);
+		same.SortAds();
+		Assert.Equal(new[] { "admob", "heyzap", "admob" }, new[] { "chartboost", "admob", "heyzap" }.Select(same.getNextAd));
 	}
 
 	[Fact]
@@ -56,6 +62,17 @@ public class Rules : Game
 		string[] tried = Output.Split('\n').Where(l => l.Contains("Ads ShowVideo: ")).Select(l => l.Substring(l.IndexOf("ShowVideo: ") + 11).Trim()).ToArray();
 		Assert.Equal(tried.Distinct(), tried);
 		Assert.Equal(shown ?? "heyzap", tried.Last());
+	}
+
+	[Fact]
+	public void InterstitialChainEndsWhenEveryNetworkFails()
+	{
+		Env("ADS_NO_FILL", "chartboost admob heyzap playhaven");
+		Start();
+		Run("wait 1");
+		int tries = Output.Split("ShowNextAd: ").Length;
+		Run("wait 1");
+		Assert.Equal(tries, Output.Split("ShowNextAd: ").Length);
 	}
 
 	[Fact]
@@ -108,6 +125,7 @@ public class Rules : Game
 		Boat.transform.rotation = Quaternion.Euler(0, angle, 0);
 		Run("wait 0.04");
 		Assert.Equal(accuracy, ((ParkingArea)Object.FindObjectOfType(typeof(ParkingArea))).totalAcc);
+		Assert.False(GM.gameEnded);
 	}
 
 	[Theory]
