@@ -285,30 +285,30 @@ public class AdsController : MonoBehaviour
 
     private void decodeJson()
     {
-        var N = new JSONObject(jsonString);
+        var config = new JSONObject(jsonString);
 
-        decodeInterstitial(N,main_menu);
-        decodeInterstitial(N,pause_menu);
-        decodeInterstitial(N,become_active);
-        decodeInterstitial(N,game_over);
+        decodeInterstitial(config,main_menu);
+        decodeInterstitial(config,pause_menu);
+        decodeInterstitial(config,become_active);
+        decodeInterstitial(config,game_over);
 
         // The config must contain a "video" object with a "use_showtimes" field. Both are read
         // without a presence check.
-        var _vid = N.GetField("video");
+        var video = config.GetField("video");
         // Call order only sets insertion order. SortAds then orders by priority.
-        decodeAd("tapjoy",_vid,videoPlacement);
-        decodeAd("adcolony",_vid,videoPlacement);
-        decodeAd("vungle",_vid,videoPlacement);
-        decodeAd("unityads",_vid,videoPlacement);
-        decodeAd("chartboost",_vid,videoPlacement);
-        decodeAd("heyzap",_vid,videoPlacement);
-        videoPlacement.use_showtimes = _vid.GetField("use_showtimes").b;
+        decodeAd("tapjoy",video,videoPlacement);
+        decodeAd("adcolony",video,videoPlacement);
+        decodeAd("vungle",video,videoPlacement);
+        decodeAd("unityads",video,videoPlacement);
+        decodeAd("chartboost",video,videoPlacement);
+        decodeAd("heyzap",video,videoPlacement);
+        videoPlacement.use_showtimes = video.GetField("use_showtimes").b;
         videoPlacement.SortAds();
 
-        decodeBanner(N,main_menu_banner);
-        decodeBanner(N,pause_menu_banner);
-        decodeBanner(N,become_active_banner);
-        decodeBanner(N,game_over_banner);
+        decodeBanner(config,main_menu_banner);
+        decodeBanner(config,pause_menu_banner);
+        decodeBanner(config,become_active_banner);
+        decodeBanner(config,game_over_banner);
 
 
         // This starts scene loading on the download path. SetBackupAds starts it on the fallback
@@ -331,14 +331,14 @@ public class AdsController : MonoBehaviour
             placement.SortAds();
             return;
         }
-        JSONObject _i = j.GetField(placement.name).GetField("interstitials");
-        decodeAd("chartboost",_i,placement);
-        decodeAd("admob",_i,placement);
-        decodeAd("heyzap",_i,placement);
-        decodeAd("playhaven",_i,placement);
+        JSONObject interstitials = j.GetField(placement.name).GetField("interstitials");
+        decodeAd("chartboost",interstitials,placement);
+        decodeAd("admob",interstitials,placement);
+        decodeAd("heyzap",interstitials,placement);
+        decodeAd("playhaven",interstitials,placement);
         // frequency arrives as a JSON number and is truncated to int, so 2.9 becomes 2.
-        placement.frequency = (int)_i.GetField("frequency").n;
-        placement.use_showtimes = _i.GetField("use_showtimes").b;
+        placement.frequency = (int)interstitials.GetField("frequency").n;
+        placement.use_showtimes = interstitials.GetField("use_showtimes").b;
         placement.SortAds();
     }
 
@@ -356,11 +356,11 @@ public class AdsController : MonoBehaviour
             placement.SortAds();
             return;
         }
-        JSONObject _b = j.GetField(placement.name).GetField("banners");
-        decodeAd("admob",_b,placement);
+        JSONObject banners = j.GetField(placement.name).GetField("banners");
+        decodeAd("admob",banners,placement);
 
-        placement.frequency = (int)_b.GetField("frequency").n;
-        placement.use_showtimes = _b.GetField("use_showtimes").b;
+        placement.frequency = (int)banners.GetField("frequency").n;
+        placement.use_showtimes = banners.GetField("use_showtimes").b;
         placement.SortAds();
     }
     
@@ -372,10 +372,10 @@ public class AdsController : MonoBehaviour
     {
         if(!json.GetField(adname).IsNull)
         {
-            int st = (int)json.GetField(adname).GetField("showtimes").n;
-            int p = (int)json.GetField(adname).GetField("priority").n;
-            if(p > 0)
-                place.SetAd(adname,st,p);
+            int showTimes = (int)json.GetField(adname).GetField("showtimes").n;
+            int priority = (int)json.GetField(adname).GetField("priority").n;
+            if(priority > 0)
+                place.SetAd(adname,showTimes,priority);
         }
     }
 

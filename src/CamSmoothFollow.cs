@@ -30,7 +30,7 @@ public class CamSmoothFollow : MonoBehaviour {
 	private Renderer tmpRenderer;
 	private Vector3 p1;
 	private Vector3 p2;
-	private int layerMask;
+	private int obstacleLayer;
 
 	public List<Renderer> obstructedObjects = new List<Renderer>();
 	public List<Renderer> lastObstructedObjects = new List<Renderer>();
@@ -45,7 +45,7 @@ public class CamSmoothFollow : MonoBehaviour {
 	private float capsuleSize = 1.0f;
 
 	void  Start () {
-		layerMask = LayerMask.NameToLayer("otoczenie");
+		obstacleLayer = LayerMask.NameToLayer("otoczenie");
 
 
 		boatFront = target.Find("Front");
@@ -64,7 +64,7 @@ public class CamSmoothFollow : MonoBehaviour {
 		p2 = transform.position - transform.up * 0.5f;
 
 		// NameToLayer gives a layer index; shifting turns it into a bitmask for the cast.
-		hits = Physics.CapsuleCastAll(p1,p2,capsuleSize, rayDirection, rayDistance, (1 << layerMask));
+		hits = Physics.CapsuleCastAll(p1,p2,capsuleSize, rayDirection, rayDistance, (1 << obstacleLayer));
 		for (int i = 0; i < hits.Length; i++) {
 			hit = hits[i];
 			tmpRenderer = hit.collider.renderer;

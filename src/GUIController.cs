@@ -84,8 +84,8 @@ public class GUIController : SingletonBehaviour<GUIController> {
         }
         levels.Sort(((x, y) => string.Compare(x.parent.name, y.parent.name)));
 
-        foreach (Transform go in sensitivityParent) {
-            sensitivitySprites.Add(go.FindChild("On").GetComponent<UISprite>());
+        foreach (Transform child in sensitivityParent) {
+            sensitivitySprites.Add(child.FindChild("On").GetComponent<UISprite>());
         }
         sensitivitySprites.Sort(((x, y) => string.Compare(x.transform.parent.name, y.transform.parent.name)));
 
@@ -300,7 +300,7 @@ public class GUIController : SingletonBehaviour<GUIController> {
         Application.LoadLevel("loading");
     }
 
-    static int GoCount = 0;
+    static int gameOverCount = 0;
     public void GameOver(bool win) {
         DisableAll();
         if (multiplayerGame) {
@@ -308,13 +308,13 @@ public class GUIController : SingletonBehaviour<GUIController> {
         else {
             AdsController.instance.ShowAd(AdsController.game_over);
             AdsController.instance.ShowBanner(AdsController.game_over_banner);
-            GoCount++;
-            if (GoCount >= 3 && PlayerPrefs.GetInt("FirstRateQuestion", 0) == 0) {
+            gameOverCount++;
+            if (gameOverCount >= 3 && PlayerPrefs.GetInt("FirstRateQuestion", 0) == 0) {
                 PlayerPrefs.SetInt("FirstRateQuestion", 1);
                 RateUs.ShowRateDialog();
-                GoCount = 0;
+                gameOverCount = 0;
             }
-            if(GoCount >= 6 && PlayerPrefs.GetInt("FirstRateQuestion", 0) == 1) {
+            if(gameOverCount >= 6 && PlayerPrefs.GetInt("FirstRateQuestion", 0) == 1) {
                 PlayerPrefs.SetInt("FirstRateQuestion", 2);
                 RateUs.ShowRateDialog();
             }

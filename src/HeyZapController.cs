@@ -10,7 +10,7 @@ public class HeyZapController : MonoBehaviour
 	
 	private  bool fetched = false;
 
-	private static HZVideoAd.AdDisplayListener listener1;
+	private static HZVideoAd.AdDisplayListener videoListener;
 
 	void Awake()
 	{
@@ -18,7 +18,7 @@ public class HeyZapController : MonoBehaviour
 		HeyzapAds.start(PluginsConfiguration.HeyZapPublisherID, HeyzapAds.FLAG_NO_OPTIONS);
 
 
-		HZInterstitialAd.AdDisplayListener listener = delegate(string adState, string adTag) {
+		HZInterstitialAd.AdDisplayListener interstitialListener = delegate(string adState, string adTag) {
 			if (adState.Equals("show")) {
 				// Notification that an ad has been shown to the user
 			}
@@ -56,12 +56,12 @@ public class HeyZapController : MonoBehaviour
 			}
 		};
 
-		HZInterstitialAd.setDisplayListener(listener);
+		HZInterstitialAd.setDisplayListener(interstitialListener);
 
 
 
 		// Video states are only logged. A missing video shows up as ShowVideo returning false.
-		HZVideoAd.AdDisplayListener listener1 = delegate(string adState, string adTag) {
+		HZVideoAd.AdDisplayListener videoListener = delegate(string adState, string adTag) {
 			if (adState.Equals("show")) {
 				// Notification that an ad has been shown to the user
 			}
@@ -97,7 +97,7 @@ public class HeyZapController : MonoBehaviour
 		};
 				
 
-		HZVideoAd.setDisplayListener(listener1);
+		HZVideoAd.setDisplayListener(videoListener);
 	}
 
 	void Start()

@@ -25,16 +25,16 @@ public class MoreGamesPanel : MonoBehaviour {
 	
 	public void PrepareMoreGames(){
 		// Each button takes a distinct game, so there must be no more buttons than list entries.
-		var mgButtons = moreGamesContainer.GetComponentsInChildren<MoreGamesButton>();
-		foreach(var el in mgButtons){
-			el.texture = el.GetComponent<UITexture>();
+		var buttons = moreGamesContainer.GetComponentsInChildren<MoreGamesButton>();
+		foreach(var button in buttons){
+			button.texture = button.GetComponent<UITexture>();
 			var game = MoreGamesController.instance.GetGame();
 			
-			el.url = game.url;
-			el.myGame = game;
+			button.url = game.url;
+			button.myGame = game;
 			
 			
-			el.texture.mainTexture = game.icon;
+			button.texture.mainTexture = game.icon;
 		}
 	}
 	

@@ -23,7 +23,7 @@ public class ParkingArea : MonoBehaviour {
 		get { return new Vector3(parkingAreaCenter.position.x, 0, parkingAreaCenter.position.z);}
 	}
 
-	float a, b, aa, bb;
+	float distanceSlope, distanceIntercept, angleSlope, angleIntercept;
 	Vector3 carPosition;
 	float distance;
 	float angle;
@@ -31,11 +31,11 @@ public class ParkingArea : MonoBehaviour {
 	bool canPark = false;
 
 	void Awake () {
-		a = 100f/(minPosition - maxPosition);
-		b = -a*maxPosition;
+		distanceSlope = 100f/(minPosition - maxPosition);
+		distanceIntercept = -distanceSlope*maxPosition;
 
-		aa = 100f/(maxAngle - minAngle);
-		bb = -aa*minAngle;
+		angleSlope = 100f/(maxAngle - minAngle);
+		angleIntercept = -angleSlope*minAngle;
 	
 	}
 	
@@ -54,8 +54,8 @@ public class ParkingArea : MonoBehaviour {
 			shipGhosts[SingletonBehaviour<GameManager>.instance.selectedCar].gameObject.SetActive(true);
 		}
 
-		GameObject[] goChecks = GameObject.FindGameObjectsWithTag("checkpoint");
-		foreach(GameObject go in goChecks){
+		GameObject[] checkpointObjects = GameObject.FindGameObjectsWithTag("checkpoint");
+		foreach(GameObject go in checkpointObjects){
 			checkpoints.Add(go.transform);
 			go.SetActive(false);
 		}
@@ -99,8 +99,8 @@ public class ParkingArea : MonoBehaviour {
 		distance = Vector3.Distance(carPosition, areaPosition);
 		angle = Vector3.Angle(boat.transform.forward, parkingAreaCenter.forward);
 	
-		distanceAcc = Mathf.Clamp((int)(a*distance + b), 0, 100);
-		angleAcc = Mathf.Clamp((int)(aa*angle + bb), 0, 100);
+		distanceAcc = Mathf.Clamp((int)(distanceSlope*distance + distanceIntercept), 0, 100);
+		angleAcc = Mathf.Clamp((int)(angleSlope*angle + angleIntercept), 0, 100);
 
 		totalAcc = Mathf.Clamp(distanceAcc - angleAcc, 0, 100);
 	}

@@ -134,10 +134,7 @@ public class PluginsConfiguration
     //
 
     public static readonly string chartboostIOSId = "YOUR_CHARTBOOST_IOS_ID";
-    /// <summary>
-    /// ChartboostController reads this field by this exact spelling.
-    /// </summary>
-    public static readonly string chartboostIOSSiganture = "YOUR_CHARTBOOST_IOS_SIGNATURE";
+    public static readonly string chartboostIOSSignature = "YOUR_CHARTBOOST_IOS_SIGNATURE";
 
     /// <summary>
     /// The Android ID and signature are passed to Chartboost.init before the iOS pair.

@@ -4,7 +4,7 @@ using TapjoyUnity;
 public class TapJoyController : MonoBehaviour {
 	public static TapJoyController instance;
 
-	TJPlacement p;
+	TJPlacement videoPlacement;
 
 	#region Loading/Unloading
 	void Awake ()
@@ -19,9 +19,9 @@ public class TapJoyController : MonoBehaviour {
 	
 	void TapJoyConnected()
 	{
-		p = TJPlacement.CreatePlacement ("video");
+		videoPlacement = TJPlacement.CreatePlacement ("video");
 		
-		p.RequestContent();
+		videoPlacement.RequestContent();
 		print ("TapJoyConnected");
 	}
 	#endregion
@@ -29,9 +29,9 @@ public class TapJoyController : MonoBehaviour {
 	#region Custom Methods
 	public bool ShowVideoAd()
 	{
-		if (p != null && p.IsContentReady()) {
-			p.ShowContent();
-			p.RequestContent();
+		if (videoPlacement != null && videoPlacement.IsContentReady()) {
+			videoPlacement.ShowContent();
+			videoPlacement.RequestContent();
 			return true;
 		}
 		return false;

@@ -199,11 +199,11 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 		this.UpdateGasBrakeButtons();
 	}
 
-	public void TurnCameraLeft(bool stared)
+	public void TurnCameraLeft(bool started)
 	{
 		this.carCamera.frontCarCamera = false;
 		this.carCamera.topCarCamera = false;
-		if (stared)
+		if (started)
 		{
 			this.cameraRotation = this.carCamera.wantedRotationAngle;
 			this.carCamera.autoRotate = false;
@@ -215,11 +215,11 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 		}
 	}
 
-	public void TurnCameraRight(bool stared)
+	public void TurnCameraRight(bool started)
 	{
 		this.carCamera.frontCarCamera = false;
 		this.carCamera.topCarCamera = false;
-		if (stared)
+		if (started)
 		{
 			this.cameraRotation = this.carCamera.wantedRotationAngle;
 			this.carCamera.autoRotate = false;
@@ -511,12 +511,12 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 	private float AngleDir(Vector3 fwd, Vector3 targetDir, Vector3 up)
 	{
 		Vector3 lhs = Vector3.Cross(fwd, targetDir);
-		float num = Vector3.Dot(lhs, up);
-		if (num > 0.0)
+		float dot = Vector3.Dot(lhs, up);
+		if (dot > 0.0)
 		{
 			return 1f;
 		}
-		if (num < 0.0)
+		if (dot < 0.0)
 		{
 			return -1f;
 		}

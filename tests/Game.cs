@@ -58,7 +58,7 @@ public abstract class Game : IDisposable
 	{
 		Engine.Reset();
 		Set(typeof(GUIController), "menuCreated", false);
-		Set(typeof(GUIController), "GoCount", 0);
+		Set(typeof(GUIController), "gameOverCount", 0);
 		Set(typeof(RateUs), "OpenOnCreate", false);
 		Set(typeof(UIItemSlot), "held", null);
 		Set(typeof(AdMob), "bannerShown", false);

@@ -15,7 +15,7 @@ namespace Prime31
             // AdsController calls.
             instance = this;
 			Chartboost.init( PluginsConfiguration.chartboostAndroidId, PluginsConfiguration.chartboostAndroidSignature,
-		                    PluginsConfiguration.chartboostIOSId, PluginsConfiguration.chartboostIOSSiganture );
+		                    PluginsConfiguration.chartboostIOSId, PluginsConfiguration.chartboostIOSSignature );
 		}
         
         
