@@ -14,8 +14,7 @@ public class BoatManager : SingletonBehaviour<BoatManager>
         if (spawnArea == null)
         {
             // Needs an object tagged SpawnArea when none is assigned.
-            GameObject temp = GameObject.FindGameObjectWithTag("SpawnArea");
-            spawnArea = temp.transform;
+            spawnArea = GameObject.FindGameObjectWithTag("SpawnArea").transform;
         }
 
         // A boat already placed in the scene is kept instead of spawning one.

@@ -290,7 +290,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 				{
 					if (this.hit.transform.tag == "gasPedal")
 					{
-						this.gasValue = Mathf.Lerp(this.lastGasValue, 1f, Time.deltaTime * (float)(2 + SingletonBehaviour<GameManager>.instance.settings.sensitivity / 2));
+						this.gasValue = Mathf.Lerp(this.lastGasValue, 1f, Time.deltaTime * (2 + SingletonBehaviour<GameManager>.instance.settings.sensitivity / 2));
 						this.lastGasValue = this.gasValue;
 						this.lastBrakeValue = 0f;
 						this.gasHit = true;
@@ -298,7 +298,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 					}
 					if (this.hit.transform.tag == "breakPedal")
 					{
-						this.breakValue = Mathf.Lerp(this.lastBrakeValue, 1f, Time.deltaTime * (float)(2 + SingletonBehaviour<GameManager>.instance.settings.sensitivity / 2));
+						this.breakValue = Mathf.Lerp(this.lastBrakeValue, 1f, Time.deltaTime * (2 + SingletonBehaviour<GameManager>.instance.settings.sensitivity / 2));
 						this.lastBrakeValue = this.breakValue;
 						this.lastGasValue = 0f;
 						this.brakeHit = true;
@@ -323,15 +323,15 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 				if (this.wheelSteering)
 				{
 					this.tmpPosition = touch.position;
-					this.tmpPosition.x = this.tmpPosition.x / (float)Camera.main.pixelWidth;
-					this.tmpPosition.y = this.tmpPosition.y / (float)Camera.main.pixelHeight;
+					this.tmpPosition.x = this.tmpPosition.x / Camera.main.pixelWidth;
+					this.tmpPosition.y = this.tmpPosition.y / Camera.main.pixelHeight;
 					if (touch.phase == TouchPhase.Began && this.activeTouch == -1 && this.rightHanded && this.tmpPosition.x < 0.6f && this.tmpPosition.y < 0.6f)
 					{
 						this.activeTouch = touch.fingerId;
 						this.steering = true;
 						this.startPosition = touch.position;
-						this.startPosition.x = this.startPosition.x / (float)Camera.main.pixelWidth;
-						this.startPosition.y = this.startPosition.y / (float)Camera.main.pixelHeight;
+						this.startPosition.x = this.startPosition.x / Camera.main.pixelWidth;
+						this.startPosition.y = this.startPosition.y / Camera.main.pixelHeight;
 						this.relativePosition = this.startPosition;
 						this.lastRelativePosition = this.relativePosition;
 						this.lastPosition = this.relativePosition - this.wheelCenter;
@@ -342,8 +342,8 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 						this.activeTouch = touch.fingerId;
 						this.steering = true;
 						this.startPosition = touch.position;
-						this.startPosition.x = 1f - this.startPosition.x / (float)Camera.main.pixelWidth;
-						this.startPosition.y = this.startPosition.y / (float)Camera.main.pixelHeight;
+						this.startPosition.x = 1f - this.startPosition.x / Camera.main.pixelWidth;
+						this.startPosition.y = this.startPosition.y / Camera.main.pixelHeight;
 						this.relativePosition = this.startPosition;
 						this.lastRelativePosition = this.relativePosition;
 						this.lastPosition = this.relativePosition - new Vector2(-this.wheelCenter.x, this.wheelCenter.y);
@@ -352,8 +352,8 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 					if (touch.fingerId == this.activeTouch)
 					{
 						this.touchPosition = touch.position;
-						this.relativePosition.x = this.touchPosition.x / (float)Camera.main.pixelWidth;
-						this.relativePosition.y = this.touchPosition.y / (float)Camera.main.pixelHeight;
+						this.relativePosition.x = this.touchPosition.x / Camera.main.pixelWidth;
+						this.relativePosition.y = this.touchPosition.y / Camera.main.pixelHeight;
 					}
 					if (touch.fingerId == this.activeTouch && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
 					{
