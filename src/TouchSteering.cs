@@ -414,7 +414,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering>
 				}
 				else
 				{
-					this.steeringWheel.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+					this.steeringWheel.transform.localRotation = Quaternion.identity;
 					this.steerValue = 0f;
 				}
 				this.angle = this.steerValue * this.maxAngle;

@@ -21,7 +21,7 @@ public class UpDownBehaviour : MonoBehaviour {
 		if (angle > 360)
 			angle -= 360f;
 		
-		float newposY = posY + (height * Mathf.Sin (angle * Mathf.PI/180f));	
+		float newposY = posY + (height * Mathf.Sin (angle * Mathf.Deg2Rad));	
 		
 		transform.position = new Vector3 (transform.position.x, newposY, transform.position.z);
 	}
