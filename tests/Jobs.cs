@@ -1,4 +1,4 @@
-// One test a job of the game (JOBS.md), played through the host's commands.
+// One test a job of the game, played through the host's commands.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,7 +6,7 @@ using Xunit;
 public class Jobs : Game
 {
 	[Fact]
-	public void J01_StartDownloadsAdSetupAndOpensMainMenu()
+	public void StartDownloadsAdSetupAndOpensMainMenu()
 	{
 		Fresh();
 		Commands.Start("0");
@@ -18,7 +18,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J02_MenusChooseBoatAndMode()
+	public void MenusChooseBoatAndMode()
 	{
 		Start();
 		Run("send GameManager ChooseBoat 1");
@@ -33,7 +33,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J03_LevelSelectLocksAndLoadsThroughLoadingScene()
+	public void LevelSelectLocksAndLoadsThroughLoadingScene()
 	{
 		Start();
 		Run("send GameManager ChooseBoat 0", "send GameManager ChooseMode normal");
@@ -50,7 +50,7 @@ public class Jobs : Game
 	[Theory]
 	[InlineData(null, true)]
 	[InlineData("unityads vungle adcolony tapjoy chartboost heyzap", false)]
-	public void J04_VideoUnlocksLevelOrIsNotAvailable(string noFill, bool shown)
+	public void VideoUnlocksLevelOrIsNotAvailable(string noFill, bool shown)
 	{
 		Env("ADS_NO_FILL", noFill);
 		Start();
@@ -62,7 +62,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J05_GasBrakeAndCameraViews()
+	public void GasBrakeAndCameraViews()
 	{
 		Start();
 		Play();
@@ -98,7 +98,7 @@ public class Jobs : Game
 	[InlineData("Wheel")]
 	[InlineData("Button")]
 	[InlineData("Tilt")]
-	public void J05_SteeringTurnsTheBoat(string kind)
+	public void SteeringTurnsTheBoat(string kind)
 	{
 		Start();
 		Play();
@@ -111,7 +111,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J06_CheckpointsInOrderThenParkToWin()
+	public void CheckpointsInOrderThenParkToWin()
 	{
 		Start();
 		Play();
@@ -125,7 +125,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J07_TimerCountsAndDropsStars()
+	public void TimerCountsAndDropsStars()
 	{
 		Start();
 		Play();
@@ -136,7 +136,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J08_CrashContinueThenCancel()
+	public void CrashContinueThenCancel()
 	{
 		Start();
 		Play();
@@ -154,7 +154,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J09_PauseHelpRetryNextLevelMainMenu()
+	public void PauseHelpRetryNextLevelMainMenu()
 	{
 		Start();
 		Play();
@@ -176,7 +176,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J10_SensitivitySteeringAndHand()
+	public void SensitivitySteeringAndHand()
 	{
 		Start();
 		Run("send GUI EnterSettings", "send GUI SensitivityUp");
@@ -195,7 +195,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J11_ShopAnswersUnpaidAndRestoresNothing()
+	public void ShopAnswersUnpaidAndRestoresNothing()
 	{
 		Start();
 		Run("send GameManager ChooseBoat 0", "send GameManager ChooseMode fun", "send Store Buy modeFun", "wait 0.1", "send GUI RestorePruchases");
@@ -206,7 +206,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J12_MainMenuAdFallsToNextNetwork()
+	public void MainMenuAdFallsToNextNetwork()
 	{
 		Env("ADS_NO_FILL", "chartboost");
 		Start();
@@ -217,7 +217,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J13_FiveStarsOpenStorePromptAndHideRateButtons()
+	public void FiveStarsOpenStorePromptAndHideRateButtons()
 	{
 		Start();
 		Run("click RateButton");
@@ -231,7 +231,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J14_MoreGamesPanelFillsAndCloses()
+	public void MoreGamesPanelFillsAndCloses()
 	{
 		Start();
 		Until(() => MoreGamesController.instance.games.Count(g => g.icon != null) == 3, 20, 5);
@@ -244,7 +244,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J15_ReplaysShareAndShow()
+	public void ReplaysShareAndShow()
 	{
 		Start();
 		Run("send GUI SharingReplay", "send GUI ShowReplay");
@@ -253,7 +253,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J16_WonScoreShowsInLeaderboards()
+	public void WonScoreShowsInLeaderboards()
 	{
 		Start();
 		Play();
@@ -263,7 +263,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J17_ProgressAndSettingsKeptBetweenRuns()
+	public void ProgressAndSettingsKeptBetweenRuns()
 	{
 		string prefs = System.IO.Path.GetTempFileName();
 		Env("UNITY_PLAYERPREFS", prefs);
@@ -284,7 +284,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J18_BackFromBackgroundShowsBecomeActiveAd()
+	public void BackFromBackgroundShowsBecomeActiveAd()
 	{
 		Start();
 		int from = Output.Length;
@@ -298,7 +298,7 @@ public class Jobs : Game
 	[Theory]
 	[InlineData(1280, 720, "iPhoneSize")]
 	[InlineData(1024, 768, "iPadSize")]
-	public void J19_HudOnScreenEdgesAndLayoutByAspect(int width, int height, string layout)
+	public void HudOnScreenEdgesAndLayoutByAspect(int width, int height, string layout)
 	{
 		Start("0", () => Engine.SetScreen(width, height));
 		Assert.True(On(layout) && !On(layout == "iPadSize" ? "iPhoneSize" : "iPadSize"));
@@ -309,7 +309,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J20_SceneMotion()
+	public void SceneMotion()
 	{
 		Start();
 		Play();
@@ -325,7 +325,7 @@ public class Jobs : Game
 	}
 
 	[Fact]
-	public void J21_InventoryWornItemsRandomItemAndSlots()
+	public void InventoryWornItemsRandomItemAndSlots()
 	{
 		Start("inventory");
 		Run("wait 0.1");
@@ -345,7 +345,7 @@ public class Jobs : Game
 	[Theory]
 	[InlineData("webview test", "WebViewTest", "ViewWebsite", "https://social.example/pages/sample-page")]
 	[InlineData("appstore test", "AppstoreTest", "ViewApp", "market://details?id=com.example.parking")]
-	public void J22_TestScenesOpenTheirPages(string scene, string obj, string button, string url)
+	public void TestScenesOpenTheirPages(string scene, string obj, string button, string url)
 	{
 		Start(scene);
 		Run("send " + obj + " OnButtonClick " + button);
